@@ -1337,13 +1337,14 @@ namespace ProductDB
         {
             if (tabControl1.SelectedIndex == 0)
             {
-                if (offsetCR > 0)
+                if (offsetCR > rowsCR)
                 {
-                    // Example: offsetCR 100 becomes 50, the query reads rows 50 to 99 in
-                    // id-descending order, and offsetCR stays 50. At 0 the click does nothing, so
-                    // the offset never goes below 0.
+                    // offsetCR points at the page after the shown one. Example: offsetCR 100
+                    // (rows 50 to 99 shown) becomes 0, the query reads rows 0 to 49 in
+                    // id-descending order, and offsetCR is left at 50. On the first page the click
+                    // does nothing, so the offset never goes below 0.
                     int tempOffset = offsetCR;
-                    offsetCR -= rowsCR;
+                    offsetCR -= 2 * rowsCR;
                     // Выполняем запрос к базе данных для получения предыдущей порции данных с учетом нового смещения и количества строк
                     // Создаем DataTable и заполняем его данными
                     DataTable dataTable = new DataTable();
@@ -1351,6 +1352,7 @@ namespace ProductDB
                     using (SQLiteConnection connection = new SQLiteConnection(connectionString))
                     {
                         connection.Open();
+                        role = pm.GetRole(Email, connection);
 
                         SQLiteCommand command = new SQLiteCommand("SELECT * FROM current_repairs ORDER BY id DESC LIMIT @rows OFFSET @offset", connection);
                         command.Parameters.AddWithValue("@offset", offsetCR);
@@ -1387,17 +1389,18 @@ namespace ProductDB
                     }
                     
                     dataGridView1.DataSource = dataTable;
-                    // tempOffset - rowsCR is the same value set before the query, so the offset
-                    // left behind is the one the query used.
+                    // tempOffset - rowsCR is the start of the page after the one now shown, as the
+                    // load methods leave it.
                     offsetCR = (tempOffset - rowsCR);
+                    OutLoadMoreDataCurrentRepairs(role);
                 }
             }
             else if (tabControl1.SelectedIndex == 1)
             {
-                if (offsetWR > 0)
+                if (offsetWR > rowsWR)
                 {
                     int tempOffset = offsetWR;
-                    offsetWR -= rowsWR;
+                    offsetWR -= 2 * rowsWR;
                     // Выполняем запрос к базе данных для получения предыдущей порции данных с учетом нового смещения и количества строк
                     // Создаем DataTable и заполняем его данными
                     DataTable dataTable = new DataTable();
@@ -1405,6 +1408,7 @@ namespace ProductDB
                     using (SQLiteConnection connection = new SQLiteConnection(connectionString))
                     {
                         connection.Open();
+                        role = pm.GetRole(Email, connection);
 
                         SQLiteCommand command = new SQLiteCommand("SELECT * FROM warranty_repair ORDER BY id DESC LIMIT @rows OFFSET @offset", connection);
                         command.Parameters.AddWithValue("@offset", offsetWR);
@@ -1444,14 +1448,15 @@ namespace ProductDB
                     
                     dataGridView2.DataSource = dataTable;
                     offsetWR = (tempOffset - rowsWR);
+                    OutLoadMoreDataWarrantyRepair(role);
                 }
             }
             else if (tabControl1.SelectedIndex == 2)
             {
-                if (offsetOW > 0)
+                if (offsetOW > rowsOW)
                 {
                     int tempOffset = offsetOW;
-                    offsetOW -= rowsOW;
+                    offsetOW -= 2 * rowsOW;
                     // Выполняем запрос к базе данных для получения предыдущей порции данных с учетом нового смещения и количества строк
                     // Создаем DataTable и заполняем его данными
                     DataTable dataTable = new DataTable();
@@ -1459,6 +1464,7 @@ namespace ProductDB
                     using (SQLiteConnection connection = new SQLiteConnection(connectionString))
                     {
                         connection.Open();
+                        role = pm.GetRole(Email, connection);
 
                         SQLiteCommand command = new SQLiteCommand("SELECT * FROM one_week_check ORDER BY id DESC LIMIT @rows OFFSET @offset", connection);
                         command.Parameters.AddWithValue("@offset", offsetOW);
@@ -1496,6 +1502,7 @@ namespace ProductDB
                     
                     dataGridView3.DataSource = dataTable;
                     offsetOW = (tempOffset - rowsOW);
+                    OutLoadMoreDataOneWeekCheck(role);
                 }
             }
         }
