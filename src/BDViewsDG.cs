@@ -957,9 +957,9 @@ namespace ProductDB
                     using (SQLiteConnection connection = new SQLiteConnection(connectionString))
                     {
                         connection.Open();
-                        // The value is sent as text, and SQLite applies the column's type affinity
-                        // when storing it.
-                        string newValue = dataGridView1.Rows[rowIndex].Cells[columnIndex].Value.ToString();
+                        // The cell's value itself is bound, so a DateTime is stored in the form
+                        // the provider reads back and strftime understands.
+                        object newValue = dataGridView1.Rows[rowIndex].Cells[columnIndex].Value;
                         string idValue = dataGridView1.Rows[rowIndex].Cells[0].Value.ToString();
                         // Создаем запрос на обновление данных в БД
                         SQLiteCommand updateCommand = new SQLiteCommand("UPDATE current_repairs SET " + dataGridView1.Columns[columnIndex].Name + " = @newValue WHERE id = @idValue", connection);
@@ -995,7 +995,7 @@ namespace ProductDB
                     using (SQLiteConnection connection = new SQLiteConnection(connectionString))
                     {
                         connection.Open();
-                        string newValue = dataGridView2.Rows[rowIndex].Cells[columnIndex].Value.ToString();
+                        object newValue = dataGridView2.Rows[rowIndex].Cells[columnIndex].Value;
                         string idValue = dataGridView2.Rows[rowIndex].Cells[0].Value.ToString();
                         // Создаем запрос на обновление данных в БД
                         SQLiteCommand updateCommand = new SQLiteCommand("UPDATE warranty_repair SET " + dataGridView2.Columns[columnIndex].Name + " = @newValue WHERE id = @idValue", connection);
@@ -1029,7 +1029,7 @@ namespace ProductDB
                     using (SQLiteConnection connection = new SQLiteConnection(connectionString))
                     {
                         connection.Open();
-                        string newValue = dataGridView3.Rows[rowIndex].Cells[columnIndex].Value.ToString();
+                        object newValue = dataGridView3.Rows[rowIndex].Cells[columnIndex].Value;
                         string idValue = dataGridView3.Rows[rowIndex].Cells[0].Value.ToString();
                         // Создаем запрос на обновление данных в БД
                         SQLiteCommand updateCommand = new SQLiteCommand("UPDATE one_week_check SET " + dataGridView3.Columns[columnIndex].Name + " = @newValue WHERE id = @idValue", connection);
