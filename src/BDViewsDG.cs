@@ -112,13 +112,14 @@ namespace ProductDB
         }
 
         /// <summary>
-        /// Draws the bound grid's visible columns and all its rows in one PrintPage call.
-        /// HasMorePages is never set, so printing stops after this page and rows below the page
-        /// edge are not drawn.
+        /// Draws the bound grid's visible columns and its rows, the headers at the top of each
+        /// page. Rows below the page edge go on the following pages: nextRow remembers where the
+        /// last page stopped, and HasMorePages asks for another page.
         /// </summary>
         private class DataGridViewPrinter
         {
             private readonly DataGridView dataGridView;
+            private int nextRow = 0;
             public DataGridViewPrinter(DataGridView dataGridView)
             {
                 this.dataGridView = dataGridView;
@@ -158,8 +159,17 @@ namespace ProductDB
                 yPos += 20;
 
                 // Вывод строк
-                foreach (DataGridViewRow row in dataGridView.Rows)
+                int firstRow = nextRow;
+                for (; nextRow < dataGridView.Rows.Count; nextRow++)
                 {
+                    DataGridViewRow row = dataGridView.Rows[nextRow];
+                    // A row that does not fit whole goes on the next page; each page takes at
+                    // least one row.
+                    if (yPos + 40 > e.PageBounds.Bottom && nextRow > firstRow)
+                    {
+                        e.HasMorePages = true;
+                        return;
+                    }
                     xPos = 10;
                     int originalYPos = yPos;
 
