@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -205,7 +206,7 @@ namespace ProductDB.Tests
             }
             var printer = Activator.CreateInstance(typeof(BDViewsDG).GetNestedType("DataGridViewPrinter", BindingFlags.NonPublic), grid);
             var print = (PrintPageEventHandler)Delegate.CreateDelegate(typeof(PrintPageEventHandler), printer, "PrintDataGridView");
-            var lines = new System.Collections.Generic.List<System.Collections.Generic.List<int>>();
+            var lines = new List<List<int>>();
             var a4Landscape = new Rectangle(0, 0, 1169, 827);
             PrintPageEventArgs page;
 
@@ -229,9 +230,9 @@ namespace ProductDB.Tests
         }
 
         /// <summary>The top of each run of pixel lines that hold ink.</summary>
-        private static System.Collections.Generic.List<int> TextLineTops(Bitmap page)
+        private static List<int> TextLineTops(Bitmap page)
         {
-            var tops = new System.Collections.Generic.List<int>();
+            var tops = new List<int>();
             bool inLine = false;
             for (int y = 0; y < page.Height; y++)
             {
