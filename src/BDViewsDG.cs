@@ -133,6 +133,8 @@ namespace ProductDB
                 Font font = new Font("Arial", 8);
                 int xPos = 10;
                 int yPos = 10;
+                // Each band of headers gives each row a 40-unit band of values.
+                int rowHeight = 40;
 
                 // Вывод названий столбцов
                 foreach (DataGridViewColumn col in dataGridView.Columns)
@@ -143,6 +145,7 @@ namespace ProductDB
                         format.FormatFlags = StringFormatFlags.MeasureTrailingSpaces | StringFormatFlags.LineLimit;
 
                         g.DrawString(col.HeaderText, font, Brushes.Black, new RectangleF(xPos, yPos, col.Width, 20), format);
+                        format.Dispose();
                         xPos += col.Width + 5;
 
                         // Headers move to a new 20-unit band once x passes 800. Example: widths
@@ -152,6 +155,7 @@ namespace ProductDB
                         {
                             xPos = 10;
                             yPos += 20;
+                            rowHeight += 40;
                         }
                     }
                 }
@@ -165,9 +169,10 @@ namespace ProductDB
                     DataGridViewRow row = dataGridView.Rows[nextRow];
                     // A row that does not fit whole goes on the next page; each page takes at
                     // least one row.
-                    if (yPos + 40 > e.PageBounds.Bottom && nextRow > firstRow)
+                    if (yPos + rowHeight > e.PageBounds.Bottom && nextRow > firstRow)
                     {
                         e.HasMorePages = true;
+                        font.Dispose();
                         return;
                     }
                     xPos = 10;
@@ -183,11 +188,20 @@ namespace ProductDB
                             // Each cell gets a fixed 40-unit box. LineLimit drops lines that do
                             // not fit whole, so long notes are cut off.
                             g.DrawString(Convert.ToString(cell.Value), font, Brushes.Black, new RectangleF(xPos, originalYPos, cell.OwningColumn.Width, 40), format);
+                            format.Dispose();
                             xPos += cell.OwningColumn.Width + 5;
+
+                            // Values wrap where their headers do, so each stays under its header.
+                            if (xPos > 800)
+                            {
+                                xPos = 10;
+                                originalYPos += 40;
+                            }
                         }
                     }
-                    yPos += 40;
+                    yPos += rowHeight;
                 }
+                font.Dispose();
             }
         }
 

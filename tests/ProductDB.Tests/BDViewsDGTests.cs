@@ -204,14 +204,33 @@ namespace ProductDB.Tests
             {
                 column.Visible = column.Name == "product_code";
             }
+
+            var pages = PrintedLineTops(grid);
+            Assert.True(pages.Count > 1);
+            Assert.All(pages, tops => Assert.True(tops[0] < 20));
+            Assert.Equal(50, pages.Sum(tops => tops.Count - 1));
+
+            // Past x 800 the headers go on to a second band, and so must each row's values: here
+            // the note goes under its header at x 10, and nothing is drawn right of x 815.
+            grid.Columns["product_code"].Width = 800;
+            grid.Columns["note"].Visible = true;
+            pages = PrintedLineTops(grid, inkFrom: 815);
+            Assert.All(pages, tops => Assert.True(tops[0] < 20 && tops[1] < 40));
+            Assert.Equal(100, pages.Sum(tops => tops.Count - 2));
+        }
+
+        /// <summary>
+        /// Prints the grid with the form's own printer onto A4 landscape bitmaps, as PrintDocument
+        /// would (under Mono it needs an installed printer), and returns each page's text line tops.
+        /// Fails if anything is drawn at or right of inkFrom.
+        /// </summary>
+        private static List<List<int>> PrintedLineTops(DataGridView grid, int inkFrom = 1169)
+        {
             var printer = Activator.CreateInstance(typeof(BDViewsDG).GetNestedType("DataGridViewPrinter", BindingFlags.NonPublic), grid);
             var print = (PrintPageEventHandler)Delegate.CreateDelegate(typeof(PrintPageEventHandler), printer, "PrintDataGridView");
             var lines = new List<List<int>>();
             var a4Landscape = new Rectangle(0, 0, 1169, 827);
             PrintPageEventArgs page;
-
-            // PrintDocument needs an installed printer under Mono, so the pages are drawn as it
-            // would draw them, onto A4 landscape bitmaps, until the printer says there are no more.
             do
             {
                 using (var bitmap = new Bitmap(a4Landscape.Width, a4Landscape.Height))
@@ -220,23 +239,21 @@ namespace ProductDB.Tests
                     graphics.Clear(Color.White);
                     page = new PrintPageEventArgs(graphics, a4Landscape, a4Landscape, null);
                     print(null, page);
-                    lines.Add(TextLineTops(bitmap));
+                    lines.Add(TextLineTops(bitmap, inkFrom));
                 }
             } while (page.HasMorePages && lines.Count < 10);
-
-            Assert.True(lines.Count > 1);
-            Assert.All(lines, tops => Assert.True(tops[0] < 20));
-            Assert.Equal(50, lines.Sum(tops => tops.Count - 1));
+            return lines;
         }
 
         /// <summary>The top of each run of pixel lines that hold ink.</summary>
-        private static List<int> TextLineTops(Bitmap page)
+        private static List<int> TextLineTops(Bitmap page, int inkFrom)
         {
             var tops = new List<int>();
             bool inLine = false;
             for (int y = 0; y < page.Height; y++)
             {
                 bool ink = Enumerable.Range(0, page.Width).Any(x => page.GetPixel(x, y).GetBrightness() < 0.5f);
+                Assert.False(ink && Enumerable.Range(inkFrom, page.Width - inkFrom).Any(x => page.GetPixel(x, y).GetBrightness() < 0.5f));
                 if (ink && !inLine) tops.Add(y);
                 inLine = ink;
             }
