@@ -376,6 +376,11 @@ namespace ProductDB
                 }
                 reader.Close();
 
+                // Past the last page the shown page stays and the offset does not move on.
+                if (dataTable.Rows.Count == 0 && offsetCR > 0)
+                {
+                    return;
+                }
                 dataGridView1.DataSource = dataTable;
                 // After a load the offset points at the start of the next page, not the shown one.
                 // Example: with 50 rows the first load reads rows 0 to 49 in id-descending order
@@ -434,6 +439,10 @@ namespace ProductDB
                 }
                 reader.Close();
 
+                if (dataTable.Rows.Count == 0 && offsetWR > 0)
+                {
+                    return;
+                }
                 dataGridView2.DataSource = dataTable;
                 offsetWR += rowsWR; // Обновляем смещение для следующего запроса
             }
@@ -486,6 +495,10 @@ namespace ProductDB
                 }
                 reader.Close();
 
+                if (dataTable.Rows.Count == 0 && offsetOW > 0)
+                {
+                    return;
+                }
                 dataGridView3.DataSource = dataTable;
                 offsetOW += rowsOW; // Обновляем смещение для следующего запроса
             }
@@ -995,9 +1008,9 @@ namespace ProductDB
                 }
                 catch (SQLiteException e)
                 {
-                    // Only SQLiteException is caught here, and its message goes to the console,
-                    // not to a message box.
-                    Console.WriteLine("Ошибка: " + e.Message);
+                    // Only SQLiteException is caught here. Its message is shown, so the user knows
+                    // the value in the grid was not stored.
+                    MessageBox.Show("Ошибка: " + e.Message);
                 }
             }
             else
@@ -1031,7 +1044,7 @@ namespace ProductDB
                 }
                 catch (SQLiteException e)
                 {
-                    Console.WriteLine("Ошибка: " + e.Message);
+                    MessageBox.Show("Ошибка: " + e.Message);
                 }
             }
             else
@@ -1065,7 +1078,7 @@ namespace ProductDB
                 }
                 catch (SQLiteException e)
                 {
-                    Console.WriteLine("Ошибка: " + e.Message);
+                    MessageBox.Show("Ошибка: " + e.Message);
                 }
             }
             else

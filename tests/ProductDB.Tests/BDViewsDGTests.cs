@@ -124,6 +124,11 @@ namespace ProductDB.Tests
             Assert.Equal(new[] { 2 }, Ids(grid));
             Find<TextBox>(form, "textBox1").Text = "";
             Assert.Equal(date, grid.Rows[1].Cells["date"].Value);
+
+            Sql("CREATE TRIGGER refuse BEFORE UPDATE OF person ON current_repairs BEGIN SELECT RAISE(ABORT, 'person is locked'); END");
+            var shown = Answering(() => grid.Rows[0].Cells["person"].Value = "Петров");
+            Assert.StartsWith("Ошибка", Assert.Single(shown));
+            Assert.Contains("person is locked", shown[0]);
         }
 
         [Fact]
