@@ -55,23 +55,23 @@ namespace ProductDB
                 XmlNode rootNode = configDoc.DocumentElement;
 
                 // Проверяем и создаем отсутствующие элементы
-                if (rootNode.SelectSingleNode($"//current_repairs") == null)
+                if (rootNode.SelectSingleNode("//current_repairs") == null)
                 {
                     rootNode.AppendChild(configDoc.CreateElement(TableName1));
                 }
-                if (rootNode.SelectSingleNode($"//warranty_repair") == null)
+                if (rootNode.SelectSingleNode("//warranty_repair") == null)
                 {
                     rootNode.AppendChild(configDoc.CreateElement(TableName2));
                 }
-                if (rootNode.SelectSingleNode($"//one_week_check") == null)
+                if (rootNode.SelectSingleNode("//one_week_check") == null)
                 {
                     rootNode.AppendChild(configDoc.CreateElement(TableName3));
                 }
 
                 // Обновляем значения
-                rootNode.SelectSingleNode($"//current_repairs").InnerText = id1.ToString();
-                rootNode.SelectSingleNode($"//warranty_repair").InnerText = id2.ToString();
-                rootNode.SelectSingleNode($"//one_week_check").InnerText = id3.ToString();
+                rootNode.SelectSingleNode("//current_repairs").InnerText = id1.ToString();
+                rootNode.SelectSingleNode("//warranty_repair").InnerText = id2.ToString();
+                rootNode.SelectSingleNode("//one_week_check").InnerText = id3.ToString();
 
                 configDoc.Save(ConfigFilePath);
             }
