@@ -515,7 +515,6 @@ namespace ProductDB
                 SQLiteDataReader dataReader = null;
                 try
                 {
-                    string filter = filterValue;
                     // A parameter can only carry a value, so columnName goes into the SQL text. It
                     // may be a strftime expression from GetCollection rather than a plain column.
                     SQLiteCommand command = new SQLiteCommand("SELECT * FROM " + tableName + " WHERE " + columnName + " LIKE @filter ORDER BY id DESC", connection);
@@ -523,7 +522,7 @@ namespace ProductDB
                     // and "312". SQLite's LIKE ignores case for ASCII letters only. There is no
                     // LIMIT, so every match lands in the grid at once and the paging offsets are
                     // left alone.
-                    command.Parameters.AddWithValue("@filter", "%" + filter + "%");
+                    command.Parameters.AddWithValue("@filter", "%" + filterValue + "%");
                     dataReader = command.ExecuteReader();
 
                     DataTable dataTable = new DataTable();
